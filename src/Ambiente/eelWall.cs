@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class eelWall : MonoBehaviour
+{
+    public GameObject eel;
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        if(other.CompareTag("Eel"))
+        {
+            other.gameObject.SendMessage("FlipModel");
+        }
+    }
+}
