@@ -44,6 +44,7 @@ public static class Level
         crab.AddComponent<ParticleSystem>();
         crab.AddComponent<SkinnedMeshRenderer>();
         crab.AddComponent<Cangrejo>().healthBar = UI<Slider>("HealthBar", true);
+        crab.GetComponent<Cangrejo>().healthBar.value = 100;
 
         GameObject camera = Make("Main Camera", "MainCamera", 3.12f, 0);
         camera.transform.Translate(-10, 0, 0);

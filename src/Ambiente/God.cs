@@ -46,6 +46,7 @@ public class God : MonoBehaviour
     
     public void Return()
     {
+       StartCoroutine(LoadScene(0));
        retryButton.GetComponent<Button>().interactable = false;
        returnButton.GetComponent<Button>().interactable = false;
     }
@@ -69,6 +70,7 @@ public class God : MonoBehaviour
         {
             crab.SendMessage("EndGame");
         }
+        missionComplete.Play();
         StartCoroutine(FadePanel());
     }
 
@@ -78,6 +80,7 @@ public class God : MonoBehaviour
         {
             crab.SendMessage("EndGame");
         }
+        missionComplete.Play();
         StartCoroutine(FadePanel());
      }
 
