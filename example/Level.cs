@@ -61,8 +61,8 @@ public static class Level
         god.panel.GetComponent<Image>().color = new Color(0, 0, 0, 0);
         Image quickTime = UI<Image>("QuickTime", false);
 
-        Box("Floor", "Untagged", -0.5f, 20, 1, 50, false);
-        Box("Floor", "Untagged", -0.5f, 85, 1, 70, false);
+        Box("Floor", "Untagged", -0.5f, 23, 1, 56, false);
+        Box("Floor", "Untagged", -0.5f, 91, 1, 70, false);
 
         Box("CorrienteMarina", "Untagged", 0.5f, 5, 1, 1, true).AddComponent<CorrienteMarina>();
 
@@ -81,7 +81,7 @@ public static class Level
         eel.AddComponent<Eel>();
         Box("EelWall", "Untagged", 1, 35, 2, 1, true).AddComponent<eelWall>().eel = eel;
 
-        GameObject hook = Make("Hook", "Hook", 1.5f, 40);
+        GameObject hook = Make("Hook", "Hook", 1.5f, 46);
         hook.transform.rotation = Quaternion.Euler(-90, 0, 0);
         CapsuleCollider line = hook.AddComponent<CapsuleCollider>();
         line.radius = 0.3f;
@@ -98,22 +98,22 @@ public static class Level
         hooking.R1S = new Sprite(Hook.R1);
         hooking.R2S = new Sprite(Hook.R2);
 
-        Box("Fall", "Untagged", -2, 47.5f, 1, 5, true).AddComponent<Fall>();
-        Box("PitBottom", "Untagged", -3.5f, 47.5f, 1, 5, false);
+        Box("Fall", "Untagged", -2, 53.5f, 1, 5, true).AddComponent<Fall>();
+        Box("PitBottom", "Untagged", -3.5f, 53.5f, 1, 5, false);
 
-        musicaTrigger cave = Box("CaveEntrance", "Untagged", 2, 54, 4, 1, true).AddComponent<musicaTrigger>();
+        musicaTrigger cave = Box("CaveEntrance", "Untagged", 2, 60, 4, 1, true).AddComponent<musicaTrigger>();
 
-        GameObject octopus = Make("Octavio", "Untagged", 3, 62);
+        GameObject octopus = Make("Octavio", "Untagged", 3, 68);
         octopus.AddComponent<Animator>();
         octopus.AddComponent<Octavio>();
-        Box("Tentaculo", "Untagged", 0.5f, 60, 1, 1, true).AddComponent<tentaculo>();
+        Box("Tentaculo", "Untagged", 0.5f, 66, 1, 1, true).AddComponent<tentaculo>();
 
-        Box("Goal", "Untagged", 0.5f, 66, 1, 1, true).AddComponent<Goal>();
+        Box("Goal", "Untagged", 0.5f, 72, 1, 1, true).AddComponent<Goal>();
         for (int step = 1; step <= 6; step++)
         {
-            Box("Ledge", "Untagged", step * 2.5f - 0.5f, 67 + step * 3, 1, 2, false);
+            Box("Ledge", "Untagged", step * 2.5f - 0.5f, 73 + step * 3, 1, 2, false);
         }
-        Box("Goal", "Untagged", 15.5f, 85, 1, 1, true).AddComponent<Goal>();
+        Box("Goal", "Untagged", 15.5f, 91, 1, 1, true).AddComponent<Goal>();
 
         GameObject music = Make("Music", "Untagged", 0, 0);
         music.AddComponent<AudioSource>().Play();
