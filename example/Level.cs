@@ -62,7 +62,7 @@ public static class Level
         Image quickTime = UI<Image>("QuickTime", false);
 
         Box("Floor", "Untagged", -0.5f, 23, 1, 56, false);
-        Box("Floor", "Untagged", -0.5f, 91, 1, 70, false);
+        Box("Floor", "Untagged", -0.5f, 89.5f, 1, 73, false);
 
         Box("CorrienteMarina", "Untagged", 0.5f, 5, 1, 1, true).AddComponent<CorrienteMarina>();
 
@@ -98,8 +98,8 @@ public static class Level
         hooking.R1S = new Sprite(Hook.R1);
         hooking.R2S = new Sprite(Hook.R2);
 
-        Box("Fall", "Untagged", -2, 53.5f, 1, 5, true).AddComponent<Fall>();
-        Box("PitBottom", "Untagged", -3.5f, 53.5f, 1, 5, false);
+        Box("Fall", "Untagged", -2, 52, 1, 2, true).AddComponent<Fall>();
+        Box("PitBottom", "Untagged", -3.5f, 52, 1, 7, false);
 
         musicaTrigger cave = Box("CaveEntrance", "Untagged", 2, 60, 4, 1, true).AddComponent<musicaTrigger>();
 

@@ -73,7 +73,7 @@ public class CrabTests
         Program.Command("press Cross");
         Program.Command("right 20");
         Assert.Equal(new Vector3(-10, crab.transform.position.y + 3, crab.transform.position.z), camera.position);
-        crab.transform.position = new Vector3(0, -2, 53.5f);
+        crab.transform.position = new Vector3(0, -2, 52);
         Program.Command("wait 10");
         Assert.True(camera.position.z < 1);
     }

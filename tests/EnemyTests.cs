@@ -10,7 +10,7 @@ public class EnemyTests
         Transform enemy = GameObject.FindGameObjectWithTag("Crab").transform;
         Program.Command("wait 300");
         Assert.InRange(enemy.position.z, 11, 12);
-        crab.transform.position = new Vector3(0, -2, 53.5f);
+        crab.transform.position = new Vector3(0, -2, 52);
         Program.Command("wait 1");
         float stopped = enemy.position.z;
         Program.Command("wait 50");

@@ -36,7 +36,7 @@ public class GameTests
     [Fact]
     public void RetryShowsLoadingThenTheLevelAgainAfterFourSeconds()
     {
-        Play.Crab(53.5f, -2);
+        Play.Crab(52, -2);
         Program.Command("wait 1");
         Program.Command("click retry");
         Program.Command("wait 190");
@@ -49,7 +49,7 @@ public class GameTests
     [Fact]
     public void ReturnGoesToSceneZero()
     {
-        Play.Crab(53.5f, -2);
+        Play.Crab(52, -2);
         Program.Command("wait 1");
         Program.Command("click return");
         Program.Command("wait 210");
