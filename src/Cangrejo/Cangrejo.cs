@@ -6,7 +6,7 @@ public class Cangrejo : MonoBehaviour
     public Slider healthBar;
     Rigidbody crabRigidb;
     Animator crabAnim;
-    const string walkingAmimName = "isWalking";
+    const string walkingAnimName = "isWalking";
     float distToGround;
     bool controlEnable;
     float ySpeed;
@@ -107,9 +107,9 @@ public class Cangrejo : MonoBehaviour
 
             Vector3 newPos = new Vector3(0f, 0f, moveInput * movSpeed * Time.deltaTime);
 
-            if(!crabAnim.GetBool(walkingAmimName))//Si no está caminando
+            if(!crabAnim.GetBool(walkingAnimName))//Si no está caminando
             {
-                crabAnim.SetBool(walkingAmimName, true);    //empieza a caminar
+                crabAnim.SetBool(walkingAnimName, true);    //empieza a caminar
             }
 
 
@@ -123,9 +123,9 @@ public class Cangrejo : MonoBehaviour
         }
         else//no me muevo
         { 
-            if(crabAnim.GetBool(walkingAmimName))//si está caminando
+            if(crabAnim.GetBool(walkingAnimName))//si está caminando
             {
-                crabAnim.SetBool(walkingAmimName, false);   //termina de caminar
+                crabAnim.SetBool(walkingAnimName, false);   //termina de caminar
             }
         }
     }
