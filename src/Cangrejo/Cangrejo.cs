@@ -22,7 +22,7 @@ public class Cangrejo : MonoBehaviour
     public bool isFlipped;
     Vector3 backDirection = new Vector3(0,180,0);
     Vector3 rayOffset = new Vector3(0,0.38f,0);
-    Vector3 rayOffset2 = new Vector3(0,0,0.77f);
+    Vector3 sideRayOffset = new Vector3(0,0,0.77f);
 
     // Start is called before the first frame update
     void Start()
@@ -57,7 +57,7 @@ public class Cangrejo : MonoBehaviour
     void Update(){
         Debug.DrawRay(transform.position + rayOffset, Vector3.down * (distToGround + 0.15f));
 
-        Debug.DrawRay(transform.position + rayOffset2, Vector3.down * (distToGround - 0.298f));//para que no se vea como que le estoy dando al piso
+        Debug.DrawRay(transform.position + sideRayOffset, Vector3.down * (distToGround - 0.298f));//para que no se vea como que le estoy dando al piso
     }
 
     void Flip(int target)
@@ -84,9 +84,9 @@ public class Cangrejo : MonoBehaviour
                 {
                     Flip(0);
                 }
-                else if(rayOffset2.z < 0)
+                else if(sideRayOffset.z < 0)
                 {
-                    rayOffset2 *= -1;
+                    sideRayOffset *= -1;
                     isFlipped = false;
                 }
 
@@ -97,9 +97,9 @@ public class Cangrejo : MonoBehaviour
                 {
                     Flip(180);
                 }
-                else if(rayOffset2.z > 0)
+                else if(sideRayOffset.z > 0)
                 {
-                    rayOffset2 *= -1;
+                    sideRayOffset *= -1;
                     isFlipped = true;
                 }
                 moveInput *= -1;
@@ -184,7 +184,7 @@ public class Cangrejo : MonoBehaviour
         RaycastHit rayHitMiddle = new RaycastHit();
 
         isGroundedMiddle = Physics.Raycast(transform.position + rayOffset, Vector3.down, out rayHitMiddle, distToGround + 0.15f); 
-        isGroundedSide = Physics.Raycast(transform.position + rayOffset2, Vector3.down, out rayHitSide, distToGround - 0.298f); 
+        isGroundedSide = Physics.Raycast(transform.position + sideRayOffset, Vector3.down, out rayHitSide, distToGround - 0.298f); 
         
         //Detecto : la colicion con Anzuelo y Cangrejo
         if(isGroundedMiddle)
