@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the level as the example does and puts the crab where a job happens.
+// Starts the level as the example does and puts the crab where a test begins.
 static class Play
 {
     public static GameObject Crab(float z, float y = 0.12f)
